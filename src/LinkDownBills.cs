@@ -68,9 +68,7 @@ namespace Saas.BillPushed
 
         public List<ILinkDown> GetDownAssociated(object entity)
         {
-            // The sync form gives null while the async form gives an empty list, so callers see a
-            // different result for the same entity.
-            return null;
+            return new List<ILinkDown>();
         }
 
         public Task<List<ILinkDown>> GetDownAssociatedAsync(object entity)
