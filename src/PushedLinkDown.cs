@@ -122,7 +122,7 @@ namespace Saas.BillPushed
         protected virtual async Task CheckSourceApproveStatusAsync(TargetEntityDo entityDo)
         {
             // The bill table name comes from SourceInfo, so ChekcSourceBillInfo must run first.
-            var ao = (IApproved)await _linkDownDapperRepository
+            var ao = await _linkDownDapperRepository
                 .GetSourceApproveStatusAsync(entityDo.SourceInfo.BillTableName, entityDo.Link.FSourceId);
 
             if (ao == null)

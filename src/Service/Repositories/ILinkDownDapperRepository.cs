@@ -38,8 +38,7 @@ namespace Saas.BillPushed.Service.Repositories
 
 
         /// <summary>
-        /// The result is cast to IApproved; null means no source row with this Id exists in that
-        /// table.
+        /// Null means no source row with this Id exists in that table.
         /// </summary>
         Task<IBillApproved> GetSourceApproveStatusAsync(string billTableName, int fSourceId);
     }
